@@ -65,6 +65,7 @@ public class MissileScreenUI : MonoBehaviour {
 		case 2:
 			LoadingPanel.SetActive (true);
 			Invoke ("HideBaner", 1.2f);
+			ap = Application.LoadLevelAsync (1);
 			Resources.UnloadUnusedAssets ();
 			break;
 
