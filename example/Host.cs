@@ -48,10 +48,10 @@ public static class Host
 				Input.SetKey (Enum.Parse<KeyCode> (w[1]), w[0] == "key");
 				break;
 			case "move":
-				Find (w[1], false).transform.position = new Vector3 (float.Parse (w[2]), float.Parse (w[3]), float.Parse (w[4]));
+				Find (w[1], true).transform.position = new Vector3 (float.Parse (w[2]), float.Parse (w[3]), float.Parse (w[4]));
 				break;
 			case "touch":
-				Engine.Touch (Find (w[1], false), Find (w[2], false));
+				Engine.Touch (Find (w[1], true), Find (w[2], true));
 				break;
 			case "show":
 				if (w.Length > 1)

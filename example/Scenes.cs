@@ -192,7 +192,7 @@ public static class Scenes
 		for (int n = 1; n <= 10; n++) {
 			GameObject level = ui.LevelWiseEnemy[n - 1];
 			level.AddComponent<Level> ().TotalEnemyVehicles = Many (5, j => {
-				GameObject e = enemy ("Enemy" + n + "_" + "ABCDE"[j], level, (EnemyController.EnemyType)(j + 1));
+				GameObject e = enemy ("Enemy" + n + "_" + "ABCDE"[j], null, (EnemyController.EnemyType)(j + 1));
 				e.SetActive (false);
 				return At (e, 150 + 30 * j, 0, (n - 1) * 10);
 			});
@@ -270,10 +270,10 @@ public static class Scenes
 		controller.rocket = Obj ("rocket", e);
 		WeaponLauncher rifle = controller.rifle.AddComponent<WeaponLauncher> ();
 		rifle.TargetTag = new[] { "Player" };
-		rifle.Damage = 5;
+		rifle.Damage = 2;
 		WeaponLauncher rocket = controller.rocket.AddComponent<WeaponLauncher> ();
 		rocket.TargetTag = new[] { "Player" };
-		rocket.Damage = 20;
+		rocket.Damage = 5;
 		controller.weaponLauncher = new[] { rifle, rocket };
 		controller.enemyHandPos = At (Obj ("enemyHandPos", e), 1, 1, 0);
 		controller.enemyCollider = Obj ("enemyCollider", e);

@@ -223,7 +223,7 @@ namespace UnityEngine
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
 		public static float Distance (Vector3 a, Vector3 b) { Vector3 d = a - b; return (float)Math.Sqrt (d.x * d.x + d.y * d.y + d.z * d.z); }
-		public override string ToString () { return string.Format (System.Globalization.CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x, y, z); }
+		public override string ToString () { return string.Format (System.Globalization.CultureInfo.InvariantCulture, "({0:0.##}, {1:0.##}, {2:0.##})", x + 0f, y + 0f, z + 0f); }
 	}
 
 	public struct Vector2
@@ -432,7 +432,7 @@ namespace UnityEngine
 		internal class Call { public MonoBehaviour owner; public string method; public double due; public float repeat; }
 
 		/// <summary>True once Application.Quit was called.</summary>
-		public static bool HasQuit { get { return quit; } }
+		public static bool HasQuit { get { return quit; } set { quit = value; } }
 		/// <summary>Every object alive, in creation order.</summary>
 		public static IEnumerable<GameObject> Objects { get { return objects.Where (go => !go.destroyed); } }
 		public static void RegisterScene (int index, Action build) { scenes[index] = build; }
