@@ -38,6 +38,7 @@ public class InAppScreenUI : MonoBehaviour
     public void PurchaseConsumable(string InAppID)
     {
         Debug.Log("Inapp Clicked");
+        IntegrationManager.Instance.Purchase_Consumable(InAppID);
     }
 
     #endregion

@@ -314,6 +314,7 @@ public class IntegrationManager : MonoBehaviour
 
 		public void SpecialRewardedAds()
 		{
+			ShowChartBoost_RewardedVideo ();
 		}
 
 	public void EveryLoadingScreen()

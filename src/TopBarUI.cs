@@ -80,12 +80,12 @@ public class TopBarUI : MonoBehaviour
 		if (Singleton<GameController>.Instance.soundController != null) {
 			Singleton<GameController>.Instance.soundController.ButtonClick ();
 		}
-		
+		IntegrationManager.Instance.SpecialRewardedAds ();
 	}
 
 	public void PurchaseNonConsumable(string InAppID)
 	{
-	
+		IntegrationManager.Instance.Purchase_NonConsumable (InAppID);
 	}
 		
 }
