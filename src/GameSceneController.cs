@@ -217,6 +217,7 @@ public class GameSceneController : MonoBehaviour {
 			diffToGenerate = 0;
 			print ("diffToGenerate " + diffToGenerate);
 			for (int j = 0; j < numEnemy; j++) {
+				enemyObj = Instantiate (EnemyPrefab, enemyPos.position, enemyPos.rotation) as GameObject;
 				tempCount++;
 			}
 		return tempCount;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class Grenade : MonoBehaviour {
 
     public GameObject explosionObj;
-	private float Damage = 10;
+	private int Damage = 10;
 	// Use this for initialization
 	void Start () {
 		

@@ -3,7 +3,7 @@ using UnityEngine;
 public class Mine : MonoBehaviour {
 
     public GameObject explosionObj;
-    public float Damage = 10;
+    public int Damage = 10;
     public float destroyTime = 30;
     // Use this for initialization
     void Start () {

@@ -165,6 +165,11 @@ public class UIManager : MonoBehaviour
 
 	}
 
+	void HideBanner()
+	{
+		IntegrationManager.Instance.HideBanner ();
+	}
+
 	/// <summary>
 	/// Delay this instance.
 	/// </summary>
