@@ -59,7 +59,8 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		public string tag = "Untagged";
-		internal bool activeSelf = true, kept;
+		public bool activeSelf { get; internal set; } = true;
+		internal bool kept;
 		internal List<Component> components = new List<Component> ();
 		public readonly Transform transform;
 
@@ -281,9 +282,10 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static HashSet<KeyCode> held = new HashSet<KeyCode> (), up = new HashSet<KeyCode> ();
+		static HashSet<KeyCode> held = new HashSet<KeyCode> (), down = new HashSet<KeyCode> (), up = new HashSet<KeyCode> ();
 		static List<KeyValuePair<KeyCode, bool>> pending = new List<KeyValuePair<KeyCode, bool>> ();
 		public static bool GetKey (KeyCode key) { return held.Contains (key); }
+		public static bool GetKeyDown (KeyCode key) { return down.Contains (key); }
 		public static bool GetKeyUp (KeyCode key) { return up.Contains (key); }
 
 		/// <summary>Host: holds (true) or lets go of (false) a key from the next frame.</summary>
@@ -291,10 +293,11 @@ namespace UnityEngine
 
 		internal static void NextFrame ()
 		{
+			down.Clear ();
 			up.Clear ();
 			foreach (var p in pending)
-				if (p.Value)
-					held.Add (p.Key);
+				if (p.Value && held.Add (p.Key))
+					down.Add (p.Key);
 				else if (held.Remove (p.Key))
 					up.Add (p.Key);
 			pending.Clear ();
@@ -470,7 +473,7 @@ namespace UnityEngine
 			Input.NextFrame ();
 			for (int i = 0; i < behaviours.Count; i++) {
 				Behaviour b = behaviours[i];
-				if (b.live && !b.started && !b.destroyed) {
+				if (b.live && !b.started && !b.destroyed && !destroys.Any (d => ReferenceEquals (d.Key, b.gameObject) && d.Value <= time)) {
 					b.started = true;
 					Message (b, "Start");
 				}
