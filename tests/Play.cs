@@ -47,9 +47,14 @@ static class Play
 	/// <summary>Runs host commands; returns what they printed.</summary>
 	public static string Run (params string[] lines)
 	{
+		return Log (() => Array.ForEach (lines, Host.Run));
+	}
+
+	/// <summary>Returns what the action printed.</summary>
+	public static string Log (Action action)
+	{
 		int start = output.GetStringBuilder ().Length;
-		foreach (string line in lines)
-			Host.Run (line);
+		action ();
 		return output.ToString ().Substring (start);
 	}
 
