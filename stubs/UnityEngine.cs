@@ -362,8 +362,7 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public Dictionary<string, bool> bools = new Dictionary<string, bool> ();
-		public void SetBool (string name, bool value) { bools[name] = value; }
+		public void SetBool (string name, bool value) { }
 		public void SetTrigger (string name) { }
 	}
 
@@ -404,10 +403,9 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool isPlaying { get; private set; }
-		public void Play () { isPlaying = clip != null; }
+		public void Play () { }
 		public void PlayOneShot (AudioClip oneShot) { }
-		public void Stop () { isPlaying = false; }
+		public void Stop () { }
 	}
 
 	[AttributeUsage (AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute (string header) { } }
