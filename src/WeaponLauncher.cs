@@ -18,13 +18,11 @@ public class WeaponLauncher : MonoBehaviour
 		}
 		GameObject target = null;
 		float nearest = Distance;
-		foreach (string targetTag in TargetTag) {
-			foreach (Collider coll in Physics.OverlapSphere (transform.position, Distance)) {
-				float dist = Vector3.Distance (coll.transform.position, transform.position);
-				if (coll.gameObject.tag == targetTag && dist <= nearest) {
-					target = coll.gameObject;
-					nearest = dist;
-				}
+		foreach (Collider coll in Physics.OverlapSphere (transform.position, Distance)) {
+			float dist = Vector3.Distance (coll.transform.position, transform.position);
+			if (System.Array.IndexOf (TargetTag, coll.gameObject.tag) >= 0 && dist <= nearest) {
+				target = coll.gameObject;
+				nearest = dist;
 			}
 		}
 		if (target) {
