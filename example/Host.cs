@@ -27,6 +27,7 @@ public static class Host
 		Engine.Build (Scenes.Persistent);
 		Application.LoadLevel (0);
 		Engine.Frame ();
+		Engine.Frame ();
 	}
 
 	public static void Run (string line)

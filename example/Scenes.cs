@@ -46,7 +46,6 @@ public static class Scenes
 		sound.voice = new AudioClip { name = "voice" };
 		sound.femaleVoice1 = new AudioClip { name = "femaleVoice1" };
 		sound.ingameMusic = new AudioClip { name = "ingameMusic" };
-		Object.DontDestroyOnLoad (gc);
 
 		GameObject im = Obj ("IntegrationManager");
 		IntegrationManager manager = im.AddComponent<IntegrationManager> ();
@@ -118,17 +117,6 @@ public static class Scenes
 		topBar.dailybonus = Obj ("dailybonus", null, false);
 
 		UIHandler handler = Obj ("UIHandler").AddComponent<UIHandler> ();
-		handler.mainMenuPanel = ui.PanelList[1];
-		handler.missionSelectionPanel = ui.PanelList[2];
-		handler.vehicleSelectionPanel = vehicleScreen;
-		handler.missileScreenUI = ui.PanelList[7];
-		handler.vehiclePanel = vehiclePanel;
-		handler.backExitBtn = Obj ("backExitBtn", null, false);
-		handler.backMissionSelectionBtn = Obj ("backMissionSelectionBtn", null, false);
-		handler.backSpin = Obj ("backSpin", null, false);
-		handler.backVehicleScreenBtn = Obj ("backVehicleScreenBtn", null, false);
-		handler.backMissileScreenBtn = Obj ("backMissileScreenBtn", null, false);
-		handler.backInapp = backBtn;
 		handler.backMoreGame = Obj ("backMoreGame", null, false);
 
 		GameObject background = Obj ("background");
@@ -165,13 +153,11 @@ public static class Scenes
 		scene.TotalTimeToCompleteLevel = Enumerable.Repeat (120, 10).ToArray ();
 		scene.MP = Enumerable.Range (0, 10).Select (i => new GameSceneController.MissionProgression { A = 1, B = 1, C = 1, D = 1, E = 1 }).ToArray ();
 		scene.MissionWisePlayerPosition = Many (10, i => At (Obj ("PlayerPos" + (i + 1)), 0, 0, i * 10)).Select (go => go.transform).ToArray ();
-		scene.MissionWiseEnemyPosition = new int[10];
 		scene.enemyPos = At (Obj ("enemyPos"), 100, 0, 0).transform;
 		scene.EnemyPrefab = enemy ("Enemy", prefabs, EnemyController.EnemyType.EnemyWithCar);
 		scene.miniMap = Obj ("miniMap").AddComponent<MapCanvasController> ();
 
 		UIManager ui = Obj ("UIManager").AddComponent<UIManager> ();
-		ui.rccCarCamera = rccCamera;
 		ui.PlayerList = Many (5, i => Player ("Player" + i, prefabs));
 		ui.TargetStatus_lbl = Label ("TargetStatus_lbl");
 		ui.timer_lbl = Label ("timer_lbl");
@@ -308,13 +294,13 @@ public static class Scenes
 		race.cams = new[] { At (Obj ("cam0"), 0, 0, 0), At (Obj ("cam1"), 100, 0, 0), At (Obj ("cam2"), 100, 0, 100), At (Obj ("cam3"), 0, 0, 100) };
 		race.playerCars = new[] { Obj ("playerCar") };
 		race.totalAICars = new[] { At (Obj ("opponent1"), 0, 0, 10), At (Obj ("opponent2"), 0, 0, -10) };
+		// Set by the race setup screen, which is not in the project: race every opponent in the scene.
+		Const.NoOfOpponents = race.totalAICars.Length;
 		race.positionLabel = Label ("positionLabel", canvas);
 		race.lapsLabel = Label ("lapsLabel", canvas);
 		race.wrongWay = Label ("wrongWay", canvas);
 		race.counterSprites = Many (3, i => Obj ("counterSprite" + i, canvas));
 		race.wrongWayImg = Obj ("wrongWayImg", canvas, false);
-		race.startGameButton = Obj ("startGameButton", canvas);
-		race.resetCar = Obj ("resetCar", canvas);
 		GameObject resources = Obj ("Resources", null, false);
 		Engine.RegisterAsset ("FinishPanel", Obj ("FinishPanel", resources));
 		Engine.RegisterAsset ("GameFinishPanel", Obj ("GameFinishPanel", resources));

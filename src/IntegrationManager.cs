@@ -483,7 +483,6 @@ public class IntegrationManager : MonoBehaviour
 	public void Purchase_NonConsumable (string InAppID)
 	{
 		if (UM_InAppPurchaseManager.Client.IsConnected) {
-			UM_InAppPurchaseManager.Client.Purchase (InAppID);
 			if (UM_InAppPurchaseManager.Client.IsProductPurchased (InAppID)) {
 				if (NeedPopup) {
 					GameObject PopUp = Instantiate (PopUpObj) as GameObject;

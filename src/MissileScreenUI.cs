@@ -18,13 +18,13 @@ public class MissileScreenUI : MonoBehaviour {
 		missile_txt.text = Constants.GetTotalMissile().ToString ();
 	}
 
-	void Start(){
+	void OnEnable(){
 		MissilesUI ();
 	}
 
 	public void PlayBtn()
 	{
-		// Id 2 shows the loading panel and releases unused assets.
+		// Id 2 shows the loading panel, releases unused assets and loads the level.
 		StartCoroutine (waitforSound (2));
 
 	}

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Instance is the live T, found when first asked for, else a new object carrying T that is kept
-/// across scene loads.
+/// Instance is the live T, found when first asked for; its object is kept across scene loads.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
@@ -14,13 +13,13 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 		{
 			if (!instance) {
 				instance = FindObjectOfType<T> ();
-				if (!instance) {
-					GameObject obj = new GameObject (typeof (T).Name);
-					instance = obj.AddComponent<T> ();
-					DontDestroyOnLoad (obj);
-				}
 			}
 			return instance;
 		}
+	}
+
+	void Awake ()
+	{
+		DontDestroyOnLoad (gameObject);
 	}
 }

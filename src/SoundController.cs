@@ -14,11 +14,30 @@ public class SoundController : MonoBehaviour
 	public AudioClip femaleVoice1;
 	public AudioClip ingameMusic;
 
-	public void ButtonClick () { PlaySound (buttonClick); }
-	public void CashCollectSound () { PlaySound (cashCollect); }
-	public void ScoreCounterSound () { PlaySound (scoreCounter); }
-	public void VoiceSound () { PlaySound (voice); }
-	public void FemaleVoice1 () { PlaySound (femaleVoice1); }
+	public void ButtonClick ()
+	{
+		PlaySound (buttonClick);
+	}
+
+	public void CashCollectSound ()
+	{
+		PlaySound (cashCollect);
+	}
+
+	public void ScoreCounterSound ()
+	{
+		PlaySound (scoreCounter);
+	}
+
+	public void VoiceSound ()
+	{
+		PlaySound (voice);
+	}
+
+	public void FemaleVoice1 ()
+	{
+		PlaySound (femaleVoice1);
+	}
 
 	void PlaySound (AudioClip clip)
 	{

@@ -106,7 +106,7 @@ public class UIManager : MonoBehaviour
 			FireBtn (false);
 		}
 
-		if(Input.GetKey(KeyCode.G))
+		if(Input.GetKeyDown(KeyCode.G))
         {
 			MissileBtn ();
 		}

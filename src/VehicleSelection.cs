@@ -37,8 +37,7 @@ public class VehicleSelection : MonoBehaviour
         ArrowCounter = 0;
         // Runs before VehicleUI so the lock state is read from keys that already exist.
         InitVehicle();
-        VehicleUI();
-        VehicleStats();
+        VehiclePriceUI();
         IntegrationManager.Instance.UpdateAnalytics("Vehicle Selection Screen"); // Analytics
     }
 

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// A gun or missile launcher: each shot hits the nearest active target within range and sends it
-/// TakeDamage. A missile launcher uses one saved missile a shot.
+/// TakeDamage. A missile launcher uses one saved missile a shot. Nothing fires while the root's
+/// WeaponController is disabled.
 /// </summary>
 public class WeaponLauncher : MonoBehaviour
 {
@@ -13,6 +14,10 @@ public class WeaponLauncher : MonoBehaviour
 
 	public void Shoot ()
 	{
+		WeaponController weapons = transform.root.GetComponent<WeaponController> ();
+		if (weapons && !weapons.enabled) {
+			return;
+		}
 		if (isFireMissile) {
 			Constants.SetTotalMissile (Constants.GetTotalMissile () - 1);
 		}

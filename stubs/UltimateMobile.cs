@@ -46,12 +46,11 @@ public class AndroidInAppPurchaseManager
 
 public class AndroidInventory
 {
-	public GoogleProductTemplate GetProductDetails (string id) { return new GoogleProductTemplate { SKU = id }; }
+	public GoogleProductTemplate GetProductDetails (string id) { return new GoogleProductTemplate (); }
 }
 
 public class GoogleProductTemplate
 {
-	public string SKU;
 	public string LocalizedPrice = string.Empty;
 }
 
@@ -72,12 +71,10 @@ public class AndroidAdMobController
 public class UM_NotificationController
 {
 	public static readonly UM_NotificationController Instance = new UM_NotificationController ();
-	int lastId;
 
-	public int ScheduleLocalNotification (string title, string message, int seconds)
+	public void ScheduleLocalNotification (string title, string message, int seconds)
 	{
 		Debug.Log ("Notification scheduled: " + title + ": " + message + " in " + seconds + " s");
-		return ++lastId;
 	}
 }
 
@@ -101,7 +98,7 @@ public static class UM_ShareUtility
 	}
 }
 
-public enum UM_ConnectionState { UNDEFINED, CONNECTING, CONNECTED, DISCONNECTED }
+public enum UM_ConnectionState { UNDEFINED, CONNECTED }
 
 public class UM_GameServiceManager
 {

@@ -25,7 +25,6 @@ namespace UnityEngine
 		public static bool operator != (Object a, Object b) { return !(a == b); }
 		public override bool Equals (object o) { return o == null ? IsNull (this) : o is Object other && this == other; }
 		public override int GetHashCode () { return base.GetHashCode (); }
-		public override string ToString () { return name; }
 
 		public static T Instantiate<T> (T original) where T : Object
 		{
@@ -94,18 +93,14 @@ namespace UnityEngine
 			return c;
 		}
 
-		public void SendMessage (string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage (string methodName, object value, SendMessageOptions options)
 		{
-			bool received = false;
 			foreach (MonoBehaviour mb in GetComponents<MonoBehaviour> ())
 				foreach (MethodInfo m in Engine.Methods (mb.GetType (), methodName))
 					if (m.GetParameters ().Length == 1 && m.GetParameters ()[0].ParameterType.IsInstanceOfType (value)) {
-						received = true;
 						Engine.Invoke (mb, m, value);
 						break;
 					}
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError ("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject FindGameObjectWithTag (string tag)
@@ -118,9 +113,9 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
-		public void SendMessage (string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage (methodName, value, options); }
+		public void SendMessage (string methodName, object value, SendMessageOptions options) { gameObject.SendMessage (methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -242,11 +237,11 @@ namespace UnityEngine
 		public static Quaternion Euler (float x, float y, float z) { return new Quaternion (new Vector3 (x, y, z)); }
 	}
 
-	public enum Space { World, Self }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum Space { Self }
+	public enum SendMessageOptions { DontRequireReceiver }
+	public enum ForceMode { Impulse }
 	public enum TextureFormat { RGB24 }
-	public enum KeyCode { None, F, G, Escape, Menu, Home }
+	public enum KeyCode { F, G, Escape, Menu, Home }
 
 	public static class Time
 	{
@@ -378,8 +373,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect (float x, float y, float width, float height) { }
 	}
 
 	public class Material : Object
@@ -601,9 +595,6 @@ namespace UnityEngine
 			if (obj is GameObject go) {
 				go.transform.parent?.children.Remove (go.transform);
 				Sweep (go);
-			} else if (obj is Component c) {
-				c.gameObject.components.Remove (c);
-				behaviours.Remove (c as Behaviour);
 			}
 		}
 
@@ -634,9 +625,7 @@ namespace UnityEngine
 			foreach (MethodInfo m in Methods (b.GetType (), name)) {
 				int n = m.GetParameters ().Length;
 				if (n == 0 || n == args.Length) {
-					object result = Invoke (b, m, n == 0 ? new object[0] : args);
-					if (result is IEnumerator routine && b is MonoBehaviour mb)
-						mb.StartCoroutine (routine);
+					Invoke (b, m, n == 0 ? new object[0] : args);
 					return;
 				}
 			}

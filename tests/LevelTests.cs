@@ -51,7 +51,7 @@ public class LevelTests
 		Play.Run ("call UIManager FireBtn true", "wait 0.25", "call UIManager FireBtn false", "wait 0.5");
 		Assert.Equal (0.7f, EnemyFill ("Enemy1_B"), 3);
 
-		Play.Run ("key G", "wait 0.016", "release G", "wait 0.05");
+		Play.Run ("key G", "wait 0.05", "release G", "wait 0.05");
 		Assert.Equal (9, Constants.GetTotalMissile ());
 		Assert.Equal ("9", Play.Text ("missileCount_txt"));
 		Assert.Equal (0.2f, EnemyFill ("Enemy1_B"), 3);
@@ -163,6 +163,9 @@ public class LevelTests
 		Assert.False (player.GetComponent<RCC_CarControllerV3> ().enabled || player.GetComponent<RCC_CameraConfig> ().enabled
 			|| player.GetComponent<WeaponController> ().enabled || player.GetComponent<PlayerController> ().enabled);
 		Assert.False (Play.Exists ("Mine(Clone)"));
+		Play.Run ("key F", "wait 0.5", "release F", "call UIManager MissileBtn", "wait 0.05");
+		Assert.Equal (10, Constants.GetTotalMissile ());
+		Assert.All ("ABE".Select (t => EnemyFill ("Enemy1_" + t)), fill => Assert.Equal (1f, fill));
 	}
 
 	[Fact]

@@ -32,7 +32,11 @@ public class MenuTests
 	{
 		Play.Fresh ();
 		PlayerPrefs.SetInt ("VehicleBuy_4", 1);
-		Play.Run ("call UIController DelayNextScreen 6", "wait 0.2", "call VehicleSelection LeftArrowPressed");
+		GameController.Instance.SelectedVehicle = 3;
+		Play.Run ("call UIController DelayNextScreen 6", "wait 0.2");
+		Assert.Equal ("0$", Play.Text ("price_txt"));
+		Assert.Equal (0, GameController.Instance.SelectedVehicle);
+		Play.Run ("call VehicleSelection LeftArrowPressed");
 		Assert.Equal (new[] { false, false, false, false, true }, Enumerable.Range (0, 5).Select (i => Play.Active ("vehicle" + i)));
 		Assert.True (Play.Active ("vehicleStats4") && !Play.Active ("vehicleStats0"));
 		Assert.Equal ("2000$", Play.Text ("price_txt"));
@@ -93,11 +97,13 @@ public class MenuTests
 		Play.Run ("call MissileScreen BackMissileBtn", "wait 0.2");
 		Assert.True (Play.Active ("VehicleSelection"));
 		Assert.False (Play.Active ("MissileScreen"));
+		Play.Run ("call TopBarUI WatchVideo", "call MyPopup ButtonPressed", "call VehicleSelection PlayBtnPressed", "wait 1");
+		Assert.Equal ("13", Play.Text ("missile_txt"));
 
-		string log = Play.Run ("call VehicleSelection PlayBtnPressed", "wait 1", "call MissileScreen PlayBtn", "wait 3", "show");
+		string log = Play.Run ("call MissileScreen PlayBtn", "wait 3", "show");
 		Assert.Equal (1, Application.loadedLevel);
 		Assert.Contains ("TargetStatus_lbl: 0/5", log);
-		Assert.Contains ("missileCount_txt: 10", log);
+		Assert.Contains ("missileCount_txt: 13", log);
 		Assert.InRange (int.Parse (Play.Text ("timer_lbl")), 110, 119);
 		Assert.DoesNotContain ("Error", log);
 	}
@@ -134,7 +140,7 @@ public class MenuTests
 		Assert.False (Play.Active ("mainCam"));
 		string log = Play.Run ("call InAppScreenUI PurchaseConsumable coins_1", "call TopBarUI PurchaseNonConsumable remove_ads");
 		Assert.Contains ("Billing: purchase coins_1 answered unpaid", log);
-		Assert.Contains ("Billing: purchase remove_ads answered unpaid", log);
+		Assert.Single (log.Split ('\n'), line => line == "Billing: purchase remove_ads answered unpaid");
 		Assert.NotEqual ("true", PlayerPrefs.GetString ("RemoveAds"));
 		Play.Run ("call InAppScreenUI BackBtn");
 		Assert.False (Play.Active ("InAppScreenUI") || Play.Active ("backBtn"));

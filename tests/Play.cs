@@ -24,6 +24,7 @@ static class Play
 		if (output == null) {
 			Console.SetOut (output = new StringWriter ());
 			Host.Boot ();
+			Run ("show");
 			BootLog = output.ToString ();
 		} else {
 			UnityEngine.Object.Destroy (GameController.Instance.gameObject);
@@ -38,7 +39,6 @@ static class Play
 		UM_InAppPurchaseManager.Client.AnswerPaid = false;
 		UM_InAppPurchaseManager.Client.IsConnected = true;
 		UM_InAppPurchaseManager.Client.Owned.Clear ();
-		Const.NoOfOpponents = 0;
 		Run ("load 0");
 		if (scene != 0)
 			Run ("load " + scene);

@@ -24,7 +24,7 @@ public class RaceAndSmallTests
 	{
 		Play.Fresh ();
 		Play.Run ("load 2");
-		Assert.False (Play.Active ("opponent1") || Play.Active ("opponent2"));
+		Assert.True (Play.Active ("opponent1") && Play.Active ("opponent2"));
 		Play.Run ("move playerCar 0 0 20", "wait 0.05");
 		Assert.Equal ("", Play.Text ("wrongWay"));
 		Play.Run ("move playerCar 0 0 0", "wait 0.05");
@@ -52,14 +52,10 @@ public class RaceAndSmallTests
 	[Fact]
 	public void TheCarFurtherAlongIsPlacedFirst ()
 	{
-		Play.Fresh ();
-		Const.NoOfOpponents = 1;
-		Play.Run ("load 2");
-		Assert.False (Play.Active ("opponent1"));
-		Assert.True (Play.Active ("opponent2"));
+		Play.Fresh (2);
 		Play.Run ("wait 0.05");
 		Assert.Equal ("1", Play.Text ("positionLabel"));
-		Play.Run ("move opponent2 20 0 0", "wait 0.05");
+		Play.Run ("move opponent1 20 0 0", "wait 0.05");
 		Assert.Equal ("2", Play.Text ("positionLabel"));
 		Play.Run ("move playerCar 20 0 0", "wait 0.05", "move playerCar 40 0 0", "wait 0.05");
 		Assert.Equal ("1", Play.Text ("positionLabel"));

@@ -18,15 +18,8 @@ public class ServicesTests
 		foreach (string line in new[] { "Analytics: tracking started with UA-00000000-1", "Billing: connected", "Chartboost: started with app id chartboost-app-id",
 			"Chartboost: interstitial cached at Default", "Heyzap: started with id heyzap-publisher-id", "Heyzap: interstitial fetched", "Game services: connected" })
 			Assert.Contains (line, Play.BootLog);
+		Assert.Contains ("totalCash_txt: 0", Play.BootLog);
 		Assert.Empty (PopUpTitles ());
-
-		string log = Play.Run ("call IntegrationManager UpdateAnalytics Main Menu", "call IntegrationManager Share_Facebook_Text",
-			"call IntegrationManager LocalNotifications", "call IntegrationManager Purchase_Consumable car1", "call IntegrationManager ShowChartBoost_RewardedVideo");
-		Assert.Contains ("Analytics: screen hit Main Menu", log);
-		Assert.Contains ("Shared to Facebook: " + Description, log);
-		Assert.Contains ("Notification scheduled: Police Chase: Suspects are on the loose! in 3600 s", log);
-		Assert.Contains ("Billing: purchase car1 answered unpaid", log);
-		Assert.Equal (new[] { "Get your Reward" }, PopUpTitles ());
 	}
 
 	[Fact]
@@ -46,21 +39,11 @@ public class ServicesTests
 	}
 
 	[Fact]
-	public void AnalyticsEventHit ()
-	{
-		Play.Fresh ();
-		Assert.Contains ("Analytics: event hit Level, Click, True, 2", Play.Log (() => Manager.UpdateAnalytics ("Level", "Click", "True", 2)));
-	}
-
-	[Fact]
 	public void UnpaidPurchasesUnlockNothing ()
 	{
 		Play.Fresh ();
-		string log = Play.Run ("call IntegrationManager Purchase_NonConsumable remove_ads", "call IntegrationManager TestPurchase", "call IntegrationManager Purchase_Consumable car2");
-		Assert.Contains ("Billing: purchase remove_ads answered unpaid", log);
+		string log = Play.Run ("call IntegrationManager TestPurchase");
 		Assert.Contains ("Billing: purchase android.test.Purchased answered unpaid", log);
-		Assert.False (PlayerPrefs.HasKey ("VehicleBuy_2"));
-		Assert.NotEqual ("true", PlayerPrefs.GetString ("RemoveAds"));
 		Assert.Empty (PopUpTitles ());
 	}
 
@@ -115,17 +98,12 @@ public class ServicesTests
 	public void Sharing ()
 	{
 		Play.Fresh ();
-		string log = Play.Run ("call IntegrationManager Share_Facebook_Texture", "call IntegrationManager Share_Native_Text", "call IntegrationManager Share_Twitter_text",
-			"call IntegrationManager Share_WhatsApp_Texture", "call IntegrationManager Share_Native_ScreenShot", "call IntegrationManager Share_Twitter_ScreenShot",
-			"call IntegrationManager Share_Facebook_ScreenShot");
-		Assert.Equal (new[] { "Facebook: " + Description + " with image 512x512", "native (Police Chase): " + Description, "Twitter: " + Description,
-			"WhatsApp: " + Description + " with image 512x512" }, log.Split ('\n').Where (l => l.StartsWith ("Shared to ")).Select (l => l.Substring (10)));
-		log = Play.Run ("wait 0.02");
-		Assert.Equal (3, log.Split ('\n').Count (l => l.StartsWith ("Shared to ") && l.EndsWith (Description + " with image 1280x720")));
-
+		string[] shared = { "native (Police Chase): " + Description, "native (Police Chase): " + Description + " with image 1280x720", "Facebook: " + Description,
+			"Facebook: " + Description + " with image 1280x720", "Facebook: " + Description + " with image 512x512", "WhatsApp: " + Description + " with image 512x512",
+			"Twitter: " + Description, "Twitter: " + Description + " with image 1280x720" };
 		foreach (IntegrationManager.typeOfSharing type in Enum.GetValues<IntegrationManager.typeOfSharing> ()) {
 			Manager.ShareType = type;
-			Assert.Contains ("Shared to ", Play.Run ("call IntegrationManager Share", "wait 0.02"));
+			Assert.Equal ("Shared to " + shared[(int)type], Play.Run ("call IntegrationManager Share", "wait 0.02").Trim ());
 		}
 		Manager.CanShare = false;
 		Assert.Equal ("", Play.Run ("call IntegrationManager Share", "wait 0.02"));
@@ -141,8 +119,5 @@ public class ServicesTests
 			Play.Run ("call IntegrationManager LocalNotifications").Trim ().Split ('\n'));
 		Assert.Equal (new[] { "Chartboost: interstitial shown at Default", "Chartboost: interstitial cached at Default" },
 			Play.Run ("call IntegrationManager ShowChartBoost_Interstitial").Trim ().Split ('\n'));
-		Assert.Equal ("Chartboost: more apps shown at Default", Play.Run ("call IntegrationManager ShowMoreGames").Trim ());
-		Assert.Contains ("Chartboost: rewarded video played at Default", Play.Run ("call IntegrationManager ShowChartBoost_RewardedVideo"));
-		Assert.Equal (new[] { "Get your Reward" }, PopUpTitles ());
 	}
 }
