@@ -311,7 +311,7 @@ namespace UnityEngine
 		public static int loadedLevel { get; internal set; }
 		public static void LoadLevel (int index) { Engine.pendingLevel = index; }
 		public static AsyncOperation LoadLevelAsync (int index) { LoadLevel (index); return new AsyncOperation (); }
-		public static void Quit () { Engine.quit = true; }
+		public static void Quit () { Engine.HasQuit = true; }
 		public static void OpenURL (string url) { Debug.Log ("open URL " + url); }
 	}
 
@@ -416,7 +416,7 @@ namespace UnityEngine
 		internal const double Frame60 = 1.0 / 60;
 		internal static double time, realtime;
 		internal static int frame, pendingLevel = -1;
-		internal static bool quit, building;
+		internal static bool building;
 		internal static List<GameObject> objects = new List<GameObject> ();
 		internal static List<Behaviour> behaviours = new List<Behaviour> ();
 		internal static List<Call> invokes = new List<Call> ();
@@ -427,7 +427,7 @@ namespace UnityEngine
 		internal class Call { public MonoBehaviour owner; public string method; public double due; public float repeat; }
 
 		/// <summary>True once Application.Quit was called.</summary>
-		public static bool HasQuit { get { return quit; } set { quit = value; } }
+		public static bool HasQuit { get; set; }
 		/// <summary>Every object alive, in creation order.</summary>
 		public static IEnumerable<GameObject> Objects { get { return objects.Where (go => !go.destroyed); } }
 		public static void RegisterScene (int index, Action build) { scenes[index] = build; }
@@ -474,7 +474,6 @@ namespace UnityEngine
 				if (b.live && b.started && !b.destroyed)
 					Message (b, "Update");
 			foreach (Call call in invokes.Where (c => c.due <= time + 1e-6).ToArray ()) {
-				if (call.owner.destroyed) continue;
 				if (call.repeat > 0) call.due += call.repeat; else invokes.Remove (call);
 				MethodInfo m = Methods (call.owner.GetType (), call.method).FirstOrDefault (mi => mi.GetParameters ().Length == 0);
 				if (m == null)

@@ -216,10 +216,10 @@ public class LevelTests
 		Play.Fresh (1);
 		Kill (1);
 		Play.Run ("touch " + Player + " MoneyStack");
-		int cash = Play.Obj ("UIManager").GetComponent<UIManager> ().TotalCashEarn;
+		int cash = Play.Get<UIManager> ("UIManager").TotalCashEarn;
 		Kill (4);
 		Assert.Equal ("All Suspects are Apprehended!", Play.Text ("EndingMsg_txt"));
-		float left = Play.Obj ("UIManager").GetComponent<UIManager> ().timerCounter;
+		float left = Play.Get<UIManager> ("UIManager").timerCounter;
 		Play.Run ("wait 4.9");
 		Assert.False (Play.Exists ("LevelCompleteUI(Clone)"));
 		Play.Run ("wait 0.2");
@@ -280,7 +280,7 @@ public class LevelTests
 	public void GameOverWhenTimeRunsOut ()
 	{
 		Play.Fresh (1);
-		Play.Obj ("UIManager").GetComponent<UIManager> ().timerCounter = 1;
+		Play.Get<UIManager> ("UIManager").timerCounter = 1;
 		Play.Run ("wait 1.05");
 		Assert.Equal ("You Are failed to complete this misison", Play.Text ("EndingMsg_txt"));
 		Play.Run ("wait 1.9");
@@ -293,7 +293,7 @@ public class LevelTests
 	public void Pause ()
 	{
 		Play.Fresh (1);
-		UIManager ui = Play.Obj ("UIManager").GetComponent<UIManager> ();
+		UIManager ui = Play.Get<UIManager> ("UIManager");
 		Play.Run ("call UIManager PauseBtnPressed");
 		float timer = ui.timerCounter;
 		Play.Run ("wait 1");
@@ -359,7 +359,7 @@ public class LevelTests
 	public void WaveSpawning ()
 	{
 		Play.Fresh (1);
-		GameSceneController scene = Play.Obj ("GameSceneController").GetComponent<GameSceneController> ();
+		GameSceneController scene = Play.Get<GameSceneController> ("GameSceneController");
 		Play.Run ("call GameSceneController GenerateEnemy 0");
 		Assert.False (Play.Exists ("Enemy(Clone)"));
 		string types = "";

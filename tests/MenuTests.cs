@@ -17,7 +17,7 @@ public class MenuTests
 		Assert.DoesNotContain ("Next Screen Calling", log);
 		Assert.Contains ("Next Screen Calling", Play.Run ("wait 2.1"));
 		Assert.True (Play.Active ("titlePanel") && Play.Active ("mainMenuPanel"));
-		Assert.DoesNotContain (Play.Obj ("UIController").GetComponent<UIController> ().PanelList.Skip (2), p => p.activeSelf);
+		Assert.DoesNotContain (Play.Get<UIController> ("UIController").PanelList.Skip (2), p => p.activeSelf);
 		Assert.Equal (10, Constants.GetTotalMissile ());
 		Assert.Same (Play.Obj ("overlayObj"), IntegrationManager.Instance.CanvasObj);
 
