@@ -245,6 +245,8 @@ public static class Scenes
 		destroyer.anim = controller.enemyAnimator = e.AddComponent<Animator> ();
 		destroyer.mapMarker = e.AddComponent<MapMarker> ();
 		destroyer.cashPrefab = cash;
+		// Set in the inspector for placed enemies: SetBehavior's price for the type, 100 to 500.
+		destroyer.CashPrice = 100 * (int) type;
 		destroyer.Obj = Many (2, i => Obj ("debris" + i, e));
 		destroyer.explosionObj = Explosion (e);
 		controller.selectedType = type;

@@ -52,9 +52,8 @@ public class Destroyer : MonoBehaviour {
 			Obj [i].AddComponent<BoxCollider>();
 			Obj [i].AddComponent<Rigidbody>();
 			Obj [i].GetComponent<Rigidbody> ().mass = 20;
-			// The centre is the fixed world point (0,100,0) with radius 10, so only pieces within
-			// 10 units of it get pushed.
-			Obj [i].GetComponent<Rigidbody> ().AddExplosionForce (100, Vector3.up * 100, 10);
+			// The centre is the enemy, radius 10, so pieces within 10 units of it get pushed.
+			Obj [i].GetComponent<Rigidbody> ().AddExplosionForce (100, transform.position, 10);
 			// Detached so the debris is not destroyed with the enemy. Each piece is removed 5 s
 			// later.
 			Obj [i].transform.SetParent (null);
@@ -71,8 +70,8 @@ public class Destroyer : MonoBehaviour {
 		GameObject cashObj = Instantiate (cashPrefab);
 		cashObj.transform.position = Vector3.zero;
 		cashObj.transform.position = this.gameObject.transform.position;
-		// Random drop of 100, 200, 300, 400 or 500.
-		cashObj.transform.FindChild ("MoneyStack").GetComponent<MoneyPack> ().SpecificCarCash = CashPriceList [Random.Range(0,CashPriceList.Length)];
+		// Drops this enemy type's CashPrice, which SetBehavior sets.
+		cashObj.transform.FindChild ("MoneyStack").GetComponent<MoneyPack> ().SpecificCarCash = CashPrice;
 		uiManager.EnableNextSingleEnemy (this.gameObject.transform);
 		Destroy (gameObject);
 	}

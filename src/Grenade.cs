@@ -10,8 +10,8 @@ public class Grenade : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// On any hit, it scans a 5-unit sphere. An Enemy-tagged collider returns at once, but
-	/// colliders met before it may already have taken damage or triggered the explosion.
+	/// On any hit, it scans a 5-unit sphere, damages the root of each Player-tagged collider in it
+	/// (Enemy-tagged ones are skipped), then explodes once.
 	/// </summary>
 	void OnCollisionEnter () {
 
@@ -19,16 +19,16 @@ public class Grenade : MonoBehaviour {
 		foreach (Collider col in detected)
 		{
 			if (col.gameObject.transform.tag.Equals ("Enemy")) {
-				return;
+				continue;
 			}
 			if (col.gameObject.transform.tag.Equals ("Player")) {
 				col.gameObject.transform.root.SendMessage ("TakeDamage", Damage, SendMessageOptions.DontRequireReceiver);
 			}
+		}
             explosionObj.gameObject.transform.parent = null;
             explosionObj.GetComponent<Detonator>().enabled = true;
             explosionObj.GetComponent<DetonatorForce>().enabled = true;
             Destroy(gameObject);
-        }
 
 	}
 }

@@ -92,7 +92,8 @@ public class  LevelCompleteUI : BaseUI {
                     TMC = 0;
                     isTimerCount = true;
                 }
-                GameController.Instance.soundController.ScoreCounterSound();
+                if (GameController.Instance.soundController != null)
+                    GameController.Instance.soundController.ScoreCounterSound();
 
             }
         }
@@ -112,7 +113,8 @@ public class  LevelCompleteUI : BaseUI {
                     isTimerCount = false;
                     isTotalCount = true;
                 }
-                GameController.Instance.soundController.ScoreCounterSound();
+                if (GameController.Instance.soundController != null)
+                    GameController.Instance.soundController.ScoreCounterSound();
             }
         }
 
@@ -122,7 +124,8 @@ public class  LevelCompleteUI : BaseUI {
             {
                 this.timerCount = 0;
                 TMC += 15;
-                GameController.Instance.soundController.ScoreCounterSound();
+                if (GameController.Instance.soundController != null)
+                    GameController.Instance.soundController.ScoreCounterSound();
                 this.total_lbl.text = TMC.ToString();
                 if (TMC >= totalVal)
                 {
@@ -132,7 +135,8 @@ public class  LevelCompleteUI : BaseUI {
                     isTotalCount = false;
                     // Buttons appear only after the total has finished counting.
                     btnPanel.SetActive(true);
-                    GameController.Instance.soundController.StopMusic();
+                    if (GameController.Instance.soundController != null)
+                        GameController.Instance.soundController.StopMusic();
                 }
                 print("Total score counter start");
             }

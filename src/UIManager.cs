@@ -385,8 +385,8 @@ public class UIManager : MonoBehaviour
 			// PauseUI.Resume sets the time back to 1.
 			Time.timeScale = 0;
 			pausePanel.SetActive (true);
-				IntegrationManager.Instance.GamePausePanel ();
 		if (IntegrationManager.Instance != null) {
+				IntegrationManager.Instance.GamePausePanel ();
 			IntegrationManager.Instance.UpdateAnalytics ("Pause  Button,Click,True");
 		}
 	}

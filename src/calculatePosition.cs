@@ -269,9 +269,8 @@ public class calculatePosition : MonoBehaviour
 									GameOver ("RaceOver");
 								}
 								Const.position=j+1;
-									// The label shows laps out of totalLaps − 1, so the count
-									// shown runs one below the lap that ends the race.
-									lapsLabel.text=string.Empty+CarsLaps[0]+"/"+(totalLaps-1);
+									// The label shows the player's laps out of totalLaps.
+									lapsLabel.text=string.Empty+CarsLaps[0]+"/"+totalLaps;
 							}
 						}
 

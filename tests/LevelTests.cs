@@ -139,10 +139,11 @@ public class LevelTests
 		Assert.True (explosion.GetComponent<Detonator> ().enabled);
 		Assert.False (Play.Exists ("Grenade(Clone)"));
 
-		// With an enemy within 5, nothing happens.
-		Play.Run ("call Enemy1_D Shoot", "move " + Player + " 150 0 4", "move Grenade(Clone) 150 0 2", "touch Grenade(Clone) " + Player, "wait 0.02");
-		Assert.Equal (0.9f, Health (), 3);
-		Assert.True (Play.Exists ("Grenade(Clone)"));
+		// An enemy within 5 is skipped: the player still takes the damage, and it explodes once.
+		string log = Play.Run ("call Enemy1_D Shoot", "move " + Player + " 150 0 4", "move Grenade(Clone) 150 0 2", "touch Grenade(Clone) " + Player, "wait 0.02");
+		Assert.Equal (0.8f, Health (), 3);
+		Assert.Single (log.Split ('\n'), l => l.StartsWith ("Explosion at (150, 0, 2)"));
+		Assert.False (Play.Exists ("Grenade(Clone)"));
 	}
 
 	[Fact]
@@ -220,6 +221,8 @@ public class LevelTests
 		Kill (4);
 		Assert.Equal ("All Suspects are Apprehended!", Play.Text ("EndingMsg_txt"));
 		float left = Play.Get<UIManager> ("UIManager").timerCounter;
+		// Counting finishes without a sound controller too.
+		GameController.Instance.soundController = null;
 		Play.Run ("wait 4.9");
 		Assert.False (Play.Exists ("LevelCompleteUI(Clone)"));
 		Play.Run ("wait 0.2");

@@ -30,9 +30,9 @@ public class RaceAndSmallTests
 		Play.Run ("move playerCar 0 0 0", "wait 0.05");
 		Drive ("playerCar", 0, 3);
 		Assert.Equal ("1", Play.Text ("positionLabel"));
-		Assert.Equal ("0/2", Play.Text ("lapsLabel"));
+		Assert.Equal ("0/3", Play.Text ("lapsLabel"));
 		Drive ("playerCar", 3, 2);
-		Assert.Equal ("1/2", Play.Text ("lapsLabel"));
+		Assert.Equal ("1/3", Play.Text ("lapsLabel"));
 
 		Play.Run ("wait 10.5", "move playerCar 80 0 0", "wait 0.05");
 		Assert.Equal ("WrongWay", Play.Text ("wrongWay"));
