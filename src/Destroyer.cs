@@ -23,7 +23,6 @@ public class Destroyer : MonoBehaviour {
 	public UIManager uiManager;
 	public GameObject cashPrefab;
 	public int CashPrice;
-	int[] CashPriceList = new int[] { 100, 200, 300, 400, 500 };
 
 	// Use this for initialization
 	void Start () {
