@@ -228,7 +228,7 @@ public class EnemyController : MonoBehaviour {
 		}
 		// Spawns 2 units above the hand. The force scales with the distance vector: 20 units away
 		// at force 250 gives magnitude 5000.
-		GameObject bullet = Instantiate (grenadeObj, new Vector3 (enemyHandPos.transform.position.x, enemyHandPos.transform.position.y + 2, enemyHandPos.transform.position.z), Enemy.transform.localRotation) as GameObject;
+		GameObject bullet = Instantiate (grenadeObj, new Vector3 (enemyHandPos.transform.position.x, enemyHandPos.transform.position.y + 2, enemyHandPos.transform.position.z), Enemy.transform.localRotation);
 		// Both the prefab and enemyCollider need a BoxCollider.
 		Physics.IgnoreCollision (bullet.GetComponent<BoxCollider> (), enemyCollider.GetComponent<BoxCollider> ());
 		bullet.GetComponent<Rigidbody>().AddForce((Player.transform.position - Enemy.transform.position) * force);

@@ -217,7 +217,7 @@ public class GameSceneController : MonoBehaviour {
 			diffToGenerate = 0;
 			print ("diffToGenerate " + diffToGenerate);
 			for (int j = 0; j < numEnemy; j++) {
-				enemyObj = Instantiate (EnemyPrefab, enemyPos.position, enemyPos.rotation) as GameObject;
+				enemyObj = Instantiate (EnemyPrefab, enemyPos.position, enemyPos.rotation);
 				tempCount++;
 			}
 		return tempCount;

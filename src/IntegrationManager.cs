@@ -240,7 +240,7 @@ public class IntegrationManager : MonoBehaviour
         case ShowResult.Finished:
 			Debug.Log ("Video completed. User rewarded credits.");
 			if(NeedPopup) {
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				PopUp.transform.SetParent (CanvasObj.transform, false);
 				PopUp.GetComponent<GenericPopUp> ().setPopUp ("Get your Reward", "You have completed the Video, collect 3 Missles", "Collect", "MissileReward");
@@ -249,7 +249,7 @@ public class IntegrationManager : MonoBehaviour
         case ShowResult.Skipped:
 			Debug.LogWarning ("Video was skipped.");
 			if(NeedPopup) {
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				PopUp.transform.SetParent (CanvasObj.transform, false);
 				PopUp.GetComponent<GenericPopUp> ().setPopUp ("Video Skipped", "You have skipped the video, try again (Unity)", "OK", "ok");
@@ -258,7 +258,7 @@ public class IntegrationManager : MonoBehaviour
         case ShowResult.Failed:
 			Debug.LogError ("Video failed to show.");
 			if(NeedPopup) {
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				PopUp.transform.SetParent (CanvasObj.transform, false);
 				PopUp.GetComponent<GenericPopUp> ().setPopUp ("Video Failed", "Check you internet connection (Unity)", "OK", "ok");
@@ -402,14 +402,14 @@ public class IntegrationManager : MonoBehaviour
 	void OnConnectFinished (UM_BillingConnectionResult result) {
 		if(result.isSuccess) {
 			  if(NeedPopup) {
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				PopUp.transform.SetParent (CanvasObj.transform, false);
 				PopUp.GetComponent<GenericPopUp> ().setPopUp ("Billing Initiated Success", "Successful to purchased (inapp)", "OK", "ok");
 			  }
 		} else {
 			  if(NeedPopup) {
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				PopUp.transform.SetParent (CanvasObj.transform, false);
 				PopUp.GetComponent<GenericPopUp> ().setPopUp ("Billing Initiated Failed", "Failed to purchased (inapp)", "OK", "ok");
@@ -423,7 +423,7 @@ public class IntegrationManager : MonoBehaviour
 		if(result.isSuccess) {
 			if (NeedPopup) {
 				string bText = string.Empty;
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				if (result.product.id =="car1") {
 					bText = "Car unlock";
@@ -471,7 +471,7 @@ public class IntegrationManager : MonoBehaviour
 
 				} else {
 					if (NeedPopup) {
-						GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+						GameObject PopUp = Instantiate (PopUpObj);
 						PopUp.name = "MyPopup";
 						PopUp.transform.SetParent (CanvasObj.transform, false);
 						string bText = "Inapp manager not initiated (Inapp)";
@@ -485,7 +485,7 @@ public class IntegrationManager : MonoBehaviour
 		if (UM_InAppPurchaseManager.Client.IsConnected) {
 			if (UM_InAppPurchaseManager.Client.IsProductPurchased (InAppID)) {
 				if (NeedPopup) {
-					GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+					GameObject PopUp = Instantiate (PopUpObj);
 					PopUp.name = "MyPopup";
 					PopUp.transform.SetParent (CanvasObj.transform, false);
 					string bText = "You have already purchased this product: " + InAppID + " (Inapp)";
@@ -497,7 +497,7 @@ public class IntegrationManager : MonoBehaviour
 			}
 		} else {
 			if (NeedPopup) {
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				PopUp.transform.SetParent (CanvasObj.transform, false);
 				string bText = "Inapp manager not initiated (Inapp)";
@@ -513,7 +513,7 @@ public class IntegrationManager : MonoBehaviour
 			UM_InAppPurchaseManager.Client.Purchase (InAppID);
 		} else {
 			if (NeedPopup) {
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				PopUp.transform.SetParent (CanvasObj.transform, false);
 				string bText = "Inapp manager not initiated (Inapp)";
@@ -569,7 +569,7 @@ public class IntegrationManager : MonoBehaviour
 		void OnNotificationIdLoaded (int notificationid)
 		{
 			if(NeedPopup && notificationid >= 1) {
-				GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+				GameObject PopUp = Instantiate (PopUpObj);
 				PopUp.name = "MyPopup";
 				PopUp.transform.SetParent (CanvasObj.transform, false);
 				string bText = "App was laucnhed with notification id: " + notificationid.ToString () + " (Local Notifications)";
@@ -775,7 +775,7 @@ public class IntegrationManager : MonoBehaviour
 
     void didCompleteRewardedVideo(CBLocation location, int reward) {
         AddLog(string.Format("didCompleteRewardedVideo: reward {0} at location {1}", reward, location));
-        GameObject PopUp = Instantiate (PopUpObj) as GameObject;
+        GameObject PopUp = Instantiate (PopUpObj);
         PopUp.name = "MyPopup";
         PopUp.transform.SetParent (CanvasObj.transform, false);
         PopUp.GetComponent<GenericPopUp> ().setPopUp ("Get your Reward", "You have completed the Video, collect 3 Missles", "Collect", "MissileReward");

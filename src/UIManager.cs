@@ -317,7 +317,7 @@ public class UIManager : MonoBehaviour
 
 		// Time stays frozen; the spawned panel has to restore it.
 		Time.timeScale = 0;
-		GameObject obj = Instantiate (objPrefab)as GameObject;
+		GameObject obj = Instantiate (objPrefab);
 		// Passing false keeps the prefab's UI layout instead of its world position.
 		obj.transform.SetParent (UIParent.transform, false);
 
