@@ -47,7 +47,7 @@ public class EnemyController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		InitializeHealth ();
-		InitIalizeEnemyBehavior ();
+		InitializeEnemyBehavior ();
 		InitializeCarsOrEnemyTextures ();
 
 		if (Singleton<GameController>.Instance.player) {
@@ -93,7 +93,7 @@ public class EnemyController : MonoBehaviour {
 	/// fires for it. For grenade and mine, weaponLauncherIndex picks the prefab in Shoot (1
 	/// grenade, 2 mine), not a launcher.
 	/// </summary>
-	void InitIalizeEnemyBehavior () {
+	void InitializeEnemyBehavior () {
 		if (selectedType == EnemyType.EnemyWithCar) {
 			enemyPanel.SetActive (false);//setbehaviour A
 			enemyCollider.gameObject.GetComponent<MeshRenderer>().material.mainTexture = vehicleTextures[0];
@@ -185,21 +185,21 @@ public class EnemyController : MonoBehaviour {
 
 
 	void goFire () {
-		weaponLauncher [indexx].Shoot ();
+		weaponLauncher [weaponIndex].Shoot ();
 	}
 
-	int canFire;
-	int indexx;
+	int fireFrameCount;
+	int weaponIndex;
 
 	/// <summary>
 	/// Called once per in-range frame, so fireRate counts frames. A value of 30 fires on every 31st
 	/// call, about every 0.52 s at 60 fps.
 	/// </summary>
 	public void CanFire (int index) {	//enemy weapon index script works // gun/rocket
-		canFire++;
-		indexx = index;
-		if (canFire > fireRate) {
-			canFire = 0;
+		fireFrameCount++;
+		weaponIndex = index;
+		if (fireFrameCount > fireRate) {
+			fireFrameCount = 0;
 			enemyAnimator.SetTrigger ("canFire");
 			if(animationType == true)
 			{
@@ -219,10 +219,10 @@ public class EnemyController : MonoBehaviour {
 	public void Shoot () {
 	
 		GameObject grenadeObj = grenadePrefab;
-		if (indexx == 1) {
+		if (weaponIndex == 1) {
 			grenadeObj = grenadePrefab;
 			force = 250;
-		} else if (indexx == 2) {
+		} else if (weaponIndex == 2) {
 			grenadeObj = minePrefab;
 			force = 100;
 		}
