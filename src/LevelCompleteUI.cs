@@ -12,7 +12,7 @@ public class  LevelCompleteUI : BaseUI {
     bool isTimerCount;
     bool isTotalCount;
     float timerCount;
-    int TMC = 0;
+    int displayedCount = 0;
     int timerReward;
     int totalVal;
     void Start()
@@ -69,8 +69,8 @@ public class  LevelCompleteUI : BaseUI {
     }
 
     /// <summary>
-    /// Counts coins, then the timer bonus, then the total, one phase at a time. TMC is reset to 0
-    /// between phases and clamped to each target, so the labels end on the exact values.
+    /// Counts coins, then the timer bonus, then the total, one phase at a time. displayedCount is
+    /// reset to 0 between phases and clamped to each target, so the labels end on the exact values.
     /// </summary>
     void Update()
     {
@@ -82,14 +82,14 @@ public class  LevelCompleteUI : BaseUI {
             if (this.timerCount > 0.0001f)
             {
                 this.timerCount = 0;
-                TMC += 5;
-                this.coin_lbl.text = TMC.ToString();
-                if (TMC >= uiManager.TotalCashEarn)
+                displayedCount += 5;
+                this.coin_lbl.text = displayedCount.ToString();
+                if (displayedCount >= uiManager.TotalCashEarn)
                 {
-                    TMC = uiManager.TotalCashEarn;
-                    this.coin_lbl.text = TMC.ToString();
+                    displayedCount = uiManager.TotalCashEarn;
+                    this.coin_lbl.text = displayedCount.ToString();
                     isCashCount = false;
-                    TMC = 0;
+                    displayedCount = 0;
                     isTimerCount = true;
                 }
                 if (GameController.Instance.soundController != null)
@@ -102,14 +102,14 @@ public class  LevelCompleteUI : BaseUI {
             if (this.timerCount > 0.0001f)
             {
                 this.timerCount = 0;
-                TMC += 5;
-                this.timer_lbl.text = TMC.ToString();
+                displayedCount += 5;
+                this.timer_lbl.text = displayedCount.ToString();
 
-                if (TMC >= timerReward)
+                if (displayedCount >= timerReward)
                 {
-                    TMC = timerReward;
-                    this.timer_lbl.text = TMC.ToString();
-                    TMC = 0;
+                    displayedCount = timerReward;
+                    this.timer_lbl.text = displayedCount.ToString();
+                    displayedCount = 0;
                     isTimerCount = false;
                     isTotalCount = true;
                 }
@@ -123,15 +123,15 @@ public class  LevelCompleteUI : BaseUI {
             if (this.timerCount > 0.0001f)
             {
                 this.timerCount = 0;
-                TMC += 15;
+                displayedCount += 15;
                 if (GameController.Instance.soundController != null)
                     GameController.Instance.soundController.ScoreCounterSound();
-                this.total_lbl.text = TMC.ToString();
-                if (TMC >= totalVal)
+                this.total_lbl.text = displayedCount.ToString();
+                if (displayedCount >= totalVal)
                 {
-                    TMC = totalVal;
-                    this.total_lbl.text = TMC.ToString();
-                    TMC = 0;
+                    displayedCount = totalVal;
+                    this.total_lbl.text = displayedCount.ToString();
+                    displayedCount = 0;
                     isTotalCount = false;
                     // Buttons appear only after the total has finished counting.
                     btnPanel.SetActive(true);
