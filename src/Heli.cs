@@ -15,6 +15,6 @@ public class Heli : MonoBehaviour {
 	/// Resets rotation to identity relative to the parent.
 	/// </summary>
 	public void SetRotaion () {
-		gameObject.transform.localRotation = Quaternion.Euler (0, 0, 0);
+		gameObject.transform.localRotation = Quaternion.identity;
 	}
 }

@@ -524,9 +524,7 @@ public class IntegrationManager : MonoBehaviour
 
 	public string getLocalizePrice(string ProductID)
 	{
-			string LocalizedPrice = string.Empty;
-			LocalizedPrice = AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails (ProductID).LocalizedPrice;
-			return LocalizedPrice;
+			return AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails (ProductID).LocalizedPrice;
 	}
 
 	#endregion InAppPurchases Code

@@ -14,7 +14,7 @@ public class PlayerController : MonoBehaviour
 	public RCC_CarControllerV3 rccCarController;
 	public RCC_CameraConfig rccCarCameraConfig;
 	public WeaponController weaponController;
-	GameObject resetPosList;
+	GameObject resetPoint;
 
 	UIManager uiManager;
 
@@ -32,7 +32,7 @@ public class PlayerController : MonoBehaviour
 		InitializeHealth ();
 		// Until a reset trigger is entered, the reset point is the car itself, so RefreshClicked
 		// leaves it in place.
-		resetPosList =this.gameObject;
+		resetPoint =this.gameObject;
 	}
 
 	void InitializeHealth()
@@ -87,7 +87,7 @@ public class PlayerController : MonoBehaviour
 	{
 		if (coll.gameObject.tag.Equals ("ResetPlayerPos")) 
 		{
-			resetPosList=coll.gameObject;
+			resetPoint=coll.gameObject;
 		}
 	}
 
@@ -95,11 +95,9 @@ public class PlayerController : MonoBehaviour
 	{
 		// Copies local position and angles of the last reset trigger; this matches world placement
 		// only when both share the same parent.
-		this.gameObject.transform.localPosition = new Vector3 (resetPosList.transform.localPosition.x, resetPosList.transform.localPosition.y,
-			resetPosList.transform.localPosition.z);
+		this.gameObject.transform.localPosition = resetPoint.transform.localPosition;
 
-		this.gameObject.transform.localEulerAngles = new Vector3 (resetPosList.transform.localEulerAngles.x, resetPosList.transform.localEulerAngles.y,
-			resetPosList.transform.localEulerAngles.z);
+		this.gameObject.transform.localEulerAngles = resetPoint.transform.localEulerAngles;
 
 	}
 

@@ -179,7 +179,7 @@ public class UIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Misoslies the button.
+	/// Fires a missile when the launcher allows it and missiles are left.
 	/// </summary>
 	public void MissileBtn()
 	{
@@ -196,8 +196,7 @@ public class UIManager : MonoBehaviour
 
 	private void MissileCountUI()
 	{
-		int missile = Constants.GetTotalMissile ();
-		missileCount_txt.text =missile.ToString();
+		missileCount_txt.text = Constants.GetTotalMissile ().ToString ();
 	}
 		
 	public void CoinParticle()
