@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 7 to 19: the level, scene 1.</summary>
+/// <summary>The level, scene 1.</summary>
 public class LevelTests
 {
 	const string Player = "Player0(Clone)";

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 6: the menu, scene 0.</summary>
+/// <summary>The menu, scene 0.</summary>
 public class MenuTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 20, the race (scene 2), and job 22, the small behaviours.</summary>
+/// <summary>The race (scene 2) and the small behaviours.</summary>
 public class RaceAndSmallTests
 {
 	static readonly Vector3[] Checkpoints = { new Vector3 (0, 0, 0), new Vector3 (100, 0, 0), new Vector3 (100, 0, 100), new Vector3 (0, 0, 100) };

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 21: IntegrationManager's services through the host.</summary>
+/// <summary>IntegrationManager's services through the host.</summary>
 public class ServicesTests
 {
 	const string Description = "Chase the suspects down and collect the cash!";
